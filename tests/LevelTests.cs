@@ -71,7 +71,7 @@ public class LevelTests
 	{
 		Program.Start();
 		Run("wait 1.5");
-		Assert.Equal("logo 0,6,0", Shown("logo"));
+		Assert.Equal("logo 0,5.97,0", Shown("logo"));
 		Run("wait 10.5");
 		Assert.Equal("logo 0,3,0", Shown("logo"));
 		Assert.Equal("btn_play 0,-3,0", Shown("btn_play"));
@@ -91,7 +91,7 @@ public class LevelTests
 		Run("wait 0.05");
 		Assert.Contains("level 0 Menu", Run("click btn_home", "show"));
 		Run("wait 1.5");
-		Assert.Equal("logo 0,6,0", Shown("logo"));
+		Assert.Equal("logo 0,5.97,0", Shown("logo"));
 	}
 
 	[Fact]

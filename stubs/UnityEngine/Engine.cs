@@ -13,7 +13,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static bool building;
-        internal static double time;
+        static double time;
         static int frame;
         static (string name, Action build)[] levels;
         static int pendingLevel = -1;
@@ -35,17 +35,22 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             time += deltaTime;
             frame++;
-            var behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-            foreach (var b in behaviours)
+            // A behaviour that a Start adds or enables starts in the same frame.
+            bool starting = true;
+            while (starting)
             {
-                if (b.awake && !b.started && b.enabled && b.gameObject.activeInHierarchy)
+                starting = false;
+                foreach (var b in Behaviours())
                 {
-                    b.started = true;
-                    b.Call("Start");
+                    if (b.awake && !b.started && b.enabled && b.gameObject.activeInHierarchy)
+                    {
+                        b.started = starting = true;
+                        b.Call("Start");
+                    }
                 }
             }
             Triggers();
-            foreach (var b in behaviours)
+            foreach (var b in Behaviours())
             {
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) b.Call("Update");
             }
@@ -56,6 +61,11 @@ namespace UnityEngine
                 coroutines.Remove(c);
             }
             if (pendingLevel >= 0) Load(pendingLevel);
+        }
+
+        static List<MonoBehaviour> Behaviours()
+        {
+            return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
         }
 
         // OnTriggerEnter in the first frame that two boxes, one of them a trigger, overlap in x and
