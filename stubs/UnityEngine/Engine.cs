@@ -40,7 +40,7 @@ namespace UnityEngine
             while (starting)
             {
                 starting = false;
-                foreach (var b in Behaviours())
+                foreach (var b in Active<MonoBehaviour>().ToList())
                 {
                     if (b.awake && !b.started && b.enabled && b.gameObject.activeInHierarchy)
                     {
@@ -50,29 +50,29 @@ namespace UnityEngine
                 }
             }
             Triggers();
-            foreach (var b in Behaviours())
+            foreach (var b in Active<MonoBehaviour>().ToList())
             {
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) b.Call("Update");
             }
             foreach (var c in coroutines.ToList())
             {
-                bool alive = c.owner.gameObject.activeInHierarchy && !c.owner.gameObject.destroyed;
-                if (alive && (frame == c.frame || time < c.resumeAt || Step(c))) continue;
+                if (c.owner.gameObject.activeInHierarchy && (frame == c.frame || time < c.resumeAt || Step(c))) continue;
                 coroutines.Remove(c);
             }
             if (pendingLevel >= 0) Load(pendingLevel);
         }
 
-        static List<MonoBehaviour> Behaviours()
+        // The components of a type on the active objects, in the order of creation.
+        internal static IEnumerable<T> Active<T>()
         {
-            return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
         }
 
         // OnTriggerEnter in the first frame that two boxes, one of them a trigger, overlap in x and
         // y; OnTriggerStay in every frame of the overlap; both on the scripts of both objects.
         static void Triggers()
         {
-            var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().ToList();
+            var colliders = Active<Collider>().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -86,18 +86,13 @@ namespace UnityEngine
             {
                 if (!touching.Contains((a, b)))
                 {
-                    Send(a.gameObject, "OnTriggerEnter", b);
-                    Send(b.gameObject, "OnTriggerEnter", a);
+                    a.gameObject.Broadcast("OnTriggerEnter", b);
+                    b.gameObject.Broadcast("OnTriggerEnter", a);
                 }
-                Send(a.gameObject, "OnTriggerStay", b);
-                Send(b.gameObject, "OnTriggerStay", a);
+                a.gameObject.Broadcast("OnTriggerStay", b);
+                b.gameObject.Broadcast("OnTriggerStay", a);
             }
             touching = now;
-        }
-
-        static void Send(GameObject target, string message, Collider other)
-        {
-            foreach (var b in target.components.OfType<MonoBehaviour>().ToList()) b.Call(message, other);
         }
 
         // Runs a coroutine to its next yield; false when it has ended.
@@ -161,7 +156,7 @@ namespace UnityEngine
             pendingLevel = -1;
             foreach (var o in objects.ToList())
             {
-                if (o.activeInHierarchy && o.woken) Disable(o);
+                if (o.activeInHierarchy) Disable(o);
             }
             foreach (var o in objects) o.destroyed = true;
             objects.Clear();

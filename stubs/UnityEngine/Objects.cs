@@ -30,8 +30,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Engine.Active<T>().FirstOrDefault();
         }
     }
 
@@ -88,9 +87,12 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 
-        public void SendMessage(string methodName)
+        public void SendMessage(string methodName) { Broadcast(methodName); }
+
+        // Calls the message on each script of this object.
+        internal void Broadcast(string message, params object[] args)
         {
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) b.Call(methodName);
+            foreach (var b in components.OfType<MonoBehaviour>().ToList()) b.Call(message, args);
         }
 
         // Finds an active object by name.

@@ -34,7 +34,7 @@ namespace UnityEngine
         // it, nearest first.
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance)
         {
-            return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>()
+            return Engine.Active<Collider>()
                 .Where(c => c.Holds(origin.x, origin.y) && c.transform.position.z + c.size.z / 2 >= origin.z
                     && c.transform.position.z - c.size.z / 2 - origin.z <= distance)
                 .OrderBy(c => c.transform.position.z)
