@@ -16,10 +16,10 @@ public class MenuManager : MonoBehaviour {
 	IEnumerator btn_play()
 	{   
 		Debug.Log ("click");
-		yield return new WaitForSeconds(0f);
+		audio.PlayOneShot(click_sound, 1f); 
+		yield return new WaitForSeconds(click_sound.length);
 		// The scene is loaded by name, so MakeBeans must be in the build settings.
 		Application.LoadLevel ("MakeBeans");
-		audio.PlayOneShot(click_sound, 1f); 
 	}
 	// Update is called once per frame
 	void Update () {

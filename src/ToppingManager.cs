@@ -43,15 +43,15 @@ public class ToppingManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// When the saved shape is outside 0 to 2, only the first two steps run and "num" stays
-    /// unchanged.
+    /// Hides the saved shape's image. When the saved shape is outside 0 to 2, that index throws,
+    /// so only next_btn shows and "num" stays unchanged.
     /// </summary>
     IEnumerator topping_1()
     {
        
         next_btn.SetActive(true);
 
-        SelectionChocklateImgs[0].SetActive(false);
+        SelectionChocklateImgs[PlayerPrefs.GetInt("chocklateshape")].SetActive(false);
 
 		// A zero wait still resumes on a later frame.
 		yield return new WaitForSeconds (0f);
@@ -87,7 +87,7 @@ public class ToppingManager : MonoBehaviour {
 	IEnumerator topping_2()
     {
         next_btn.SetActive(true);
-        SelectionChocklateImgs[1].SetActive(false);
+        SelectionChocklateImgs[PlayerPrefs.GetInt("chocklateshape")].SetActive(false);
 		yield return new WaitForSeconds (0f);
 
         if (PlayerPrefs.GetInt("chocklateshape") == 0)
@@ -121,7 +121,7 @@ public class ToppingManager : MonoBehaviour {
 	IEnumerator topping_3()
     {
         next_btn.SetActive(true);
-        SelectionChocklateImgs[2].SetActive(false);
+        SelectionChocklateImgs[PlayerPrefs.GetInt("chocklateshape")].SetActive(false);
 		yield return new WaitForSeconds (0f);
 
         if (PlayerPrefs.GetInt("chocklateshape") == 0)

@@ -207,7 +207,11 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        // In seconds; the host's clips are blank placeholders, 0 s long.
+        public float length;
+    }
 
     public class AudioSource : Component
     {
