@@ -54,10 +54,10 @@ public class iTweenPath : MonoBehaviour
     public string pathName;
     public Vector3[] nodes;
 
-    // The points of the named path in the loaded level, else null.
+    // The points of the named path on an active object of the loaded level, else null.
     public static Vector3[] GetPath(string requestedName)
     {
-        var found = Engine.Objects.SelectMany(o => o.components.OfType<iTweenPath>()).FirstOrDefault(p => p.pathName == requestedName);
+        var found = Engine.Active<iTweenPath>().FirstOrDefault(p => p.pathName == requestedName);
         return found != null ? found.nodes : null;
     }
 }
