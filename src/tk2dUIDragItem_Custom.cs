@@ -230,11 +230,9 @@ public class tk2dUIDragItem_Custom : tk2dUIBaseItemControl
         RaycastHit[] eventTargetItems = RaycastForHitChildren();
         
         IOnDropHandler dropHandler = null;
-        var heighestItem = (GameObject)null;
         
         // The first hit with a drop handler wins; items without one are skipped.
         foreach(RaycastHit eventTargetItem in eventTargetItems) {
-            heighestItem = eventTargetItem.collider.gameObject;
         		var handler = (IOnDropHandler)eventTargetItem.collider.gameObject.GetComponent(typeof(IOnDropHandler));
         		if (handler != null) {
         			dropHandler = handler;
