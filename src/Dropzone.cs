@@ -203,7 +203,7 @@ public class Dropzone : MonoBehaviour,  IOnPointerEnterHandler,  IOnPointerExitH
 
 
 
-	IEnumerator setshoclate(){
+	IEnumerator setchocklate(){
 
 		yield return new WaitForSeconds (2.0f);
 
@@ -218,7 +218,7 @@ public class Dropzone : MonoBehaviour,  IOnPointerEnterHandler,  IOnPointerExitH
 	/// </summary>
 	public void meltchoco(){
 
-		StartCoroutine (setshoclate ());
+		StartCoroutine (setchocklate ());
 
 	}
 }
