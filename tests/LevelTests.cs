@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played through the example's own levels and commands.
+/// Each thing the game does, played through the example's own levels and commands.
 /// </summary>
 public class LevelTests
 {
